@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+
+
+/// <summary>
+/// Empty class with no data or behaviour.
+/// </summary>
+public class RCCWheelCamera : MonoBehaviour {
+
+}
