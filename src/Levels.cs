@@ -144,9 +144,7 @@ public class Levels : MonoBehaviour
                 Timer = 320f;
                 break;
         }
-		// String concatenation runs left to right, so level 2 produces "Level21 : Started", not
-		// "Level3".
-		GameAnalytics.NewDesignEvent("Level" + PlayerPrefs.GetInt("Level") + 1+ " : Started");
+		GameAnalytics.NewDesignEvent("Level" + (PlayerPrefs.GetInt("Level") + 1)+ " : Started");
 			
     }
     void Update()
@@ -209,7 +207,7 @@ public class Levels : MonoBehaviour
                 
             }
             StartCoroutine(Dialog());
-			GameAnalytics.NewDesignEvent("Level" + PlayerPrefs.GetInt("Level") + 1+ " : Failed");
+			GameAnalytics.NewDesignEvent("Level" + (PlayerPrefs.GetInt("Level") + 1)+ " : Failed");
 				
         }
 
@@ -226,7 +224,7 @@ public class Levels : MonoBehaviour
                 {
                     flag = 1;
                 }
-                GameAnalytics.NewDesignEvent("Level" + PlayerPrefs.GetInt("Level") + 1+ " : Completed");
+                GameAnalytics.NewDesignEvent("Level" + (PlayerPrefs.GetInt("Level") + 1)+ " : Completed");
                 // LevelLock is raised only when the next index is higher than the stored one, and
                 // only while the level is below 10. From level 9 and above it stays put.
                 if (PlayerPrefs.GetInt("LevelLock") < PlayerPrefs.GetInt("Level") + 1 && PlayerPrefs.GetInt("Level") < 10)
