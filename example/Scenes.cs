@@ -35,20 +35,15 @@ public static class Scenes
 
     static AudioSource MakeSound(string name) => Make(name).AddComponent<AudioSource>();
 
-    /// <summary>The AdManager (its Awake removes later copies) and the SoundManager.</summary>
-    static void Services()
+    static void MainMenu()
     {
+        // The AdManager keeps itself across scene loads; its Awake removes the copies made later.
         var ad = Make("AdManager").AddComponent<AdManager>();
         ad.BannerID = "banner-id";
         ad.InterstialID = "interstitial-id";
         ad.UnityAdID = "unity-ads-id";
         ad.LB_ID = "leaderboard-id";
         MakeSound("SoundManager");
-    }
-
-    static void MainMenu()
-    {
-        Services();
         var go = Make("MainMenu");
         go.AddComponent<AudioSource>();
         var m = go.AddComponent<MainMenu>();
@@ -79,7 +74,7 @@ public static class Scenes
 
     static void GamePlay()
     {
-        Services();
+        MakeSound("SoundManager");
         // Levels comes first, so that its Start deactivates the other levels before their
         // LevelManagers start.
         var l = Make("Levels").AddComponent<Levels>();

@@ -21,7 +21,7 @@ public class ServiceTests : World
         Assert.False(PlayerPrefs.HasKey("Fuel"));
         Assert.True(Advertisement.isInitialized);
         Assert.Equal(2, Chartboost.cached.Count);
-        Engine.Load("GamePlay");
+        Engine.Load("MainMenu");
         Engine.Frame();
         Assert.Same(ad, Find<AdManager>());
         Assert.Single(Engine.Objects, go => go.GetComponent<AdManager>() != null);

@@ -25,9 +25,10 @@ public abstract class World
         return Find<MainMenu>();
     }
 
-    /// <summary>Starts a level as the game does and waits until the truck has read its finish points.</summary>
+    /// <summary>Starts a level from the menu and waits until the truck has read its finish points.</summary>
     protected static Levels Play(int level)
     {
+        Engine.Load("MainMenu");
         PlayerPrefs.SetInt("Level", level);
         Engine.Load("GamePlay");
         Engine.Run(1.1f);
