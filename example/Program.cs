@@ -25,13 +25,13 @@ static class Program
         {
             var spot = GameObject.FindWithTag("Finish").GetComponent<BoxCollider>();
             int before = arrow.CheckPoint;
-            for (int i = 0; i < 500 && arrow.CheckPoint == before; i++)
+            int steps = 0;
+            for (; steps < 500 && arrow.CheckPoint == before; steps++)
             {
                 truck.SendMessage("OnTriggerStay", spot);
                 Engine.Frame(0.02f);
             }
-            truck.SendMessage("OnTriggerExit", spot);
-            Step("stop delivered, " + arrow.CheckPoint + " left");
+            Step("stop delivered after " + steps + " steps, " + arrow.CheckPoint + " left");
         }
     }
 

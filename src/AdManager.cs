@@ -115,12 +115,10 @@ public class AdManager : MonoBehaviour {
     {
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            // reviveVideoWatched becomes true as soon as the video starts, not when it finishes;
-            // HandleShowResult never changes it.
+            // reviveVideoWatched becomes true only when HandleShowResult gets a finished video.
             var options = new ShowOptions { resultCallback = HandleShowResult };
             Advertisement.Show("rewardedVideo", options);
 
-            reviveVideoWatched = true;
             Debug.LogError("ShowRewardedAd");
         }
         else 
@@ -136,7 +134,7 @@ public class AdManager : MonoBehaviour {
         {
             case ShowResult.Finished:
                 Debug.Log("The ad was successfully shown.");
-               
+                reviveVideoWatched = true;
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");

@@ -115,7 +115,8 @@ public class ArrowPointer : MonoBehaviour {
 
 					
 
-					loadingBar.transform.FindChild ("Image").GetComponent<Image> ().fillAmount = 1;
+					// The reached spot is hidden below and sends no exit, so the bar is emptied here.
+					loadingBar.transform.FindChild ("Image").GetComponent<Image> ().fillAmount = 0;
 
 					loadingBar.gameObject.SetActive (false);
 

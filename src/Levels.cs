@@ -263,7 +263,7 @@ public class Levels : MonoBehaviour
         }
         }
         // Revive waits for the rewarded-ad flag from AdManager. It restores the full time for the
-        // level and clears both flags, so one ad gives one revive.
+        // level, frees the truck and clears both flags, so one ad gives one revive.
         if (Revive && AdManager.reviveVideoWatched)
         {
             switch (PlayerPrefs.GetInt("Level"))
@@ -321,6 +321,7 @@ public class Levels : MonoBehaviour
             Revive = false;
             AdManager.reviveVideoWatched = false;
             LF = false;
+            GameObject.FindWithTag("Player").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             GamePlay.SetActive(true);
         }
     }

@@ -147,13 +147,13 @@ public class MainMenu : MonoBehaviour
         {
             BtnLock.SetActive(false);
             BtnSelect.SetActive(true);
+            BtnBuy.SetActive(false);
             txtPrice.enabled = false;
         }
 
         txtCoins.text = PlayerPrefs.GetInt("Coins").ToString();
-        // GetKey is true on every frame the key is held, so holding an arrow cycles trucks once
-        // per frame.
-        if (Input.GetKey(KeyCode.LeftArrow))
+        // GetKeyDown is true only on the frame the key goes down, so each press moves one truck.
+        if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
             TruckNum--;
             if (TruckNum < 1)
@@ -161,7 +161,7 @@ public class MainMenu : MonoBehaviour
                 TruckNum = 3;
             }
         }
-        if (Input.GetKey(KeyCode.RightArrow))
+        if (Input.GetKeyDown(KeyCode.RightArrow))
         {
             TruckNum++;
             if (TruckNum > 3)

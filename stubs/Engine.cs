@@ -21,7 +21,8 @@ namespace StandIn
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(),
+            released = new HashSet<KeyCode>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         internal static Scene activeScene;
         static int pendingScene = -1;
@@ -42,7 +43,10 @@ namespace StandIn
         internal static void RequestLoad(int buildIndex) => pendingScene = buildIndex;
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.name == name);
 
-        public static void Hold(KeyCode key) => held.Add(key);
+        public static void Hold(KeyCode key)
+        {
+            if (held.Add(key)) pressed.Add(key);
+        }
 
         public static void Release(KeyCode key)
         {
@@ -73,6 +77,7 @@ namespace StandIn
                 else if (coroutines.Contains(c) && c.frame < frameCount && time >= c.resumeAt) Step(c);
             }
             LeanTween.Update(Time.deltaTime);
+            pressed.Clear();
             released.Clear();
             LoadPending();
             behaviours.RemoveAll(b => !b);
@@ -90,6 +95,7 @@ namespace StandIn
             behaviours.Clear();
             coroutines.Clear();
             held.Clear();
+            pressed.Clear();
             released.Clear();
             scenes.Clear();
             activeScene = default;
@@ -105,6 +111,7 @@ namespace StandIn
             Gizmos.cubes.Clear();
             Advertisement.isInitialized = false;
             Advertisement.shown.Clear();
+            Advertisement.result = ShowResult.Finished;
             InterstitialAd.shown = 0;
             Chartboost.cached.Clear();
             Chartboost.shown.Clear();

@@ -31,7 +31,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static bool GetKey(KeyCode key) => StandIn.Engine.held.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => StandIn.Engine.pressed.Contains(key);
         public static bool GetKeyUp(KeyCode key) => StandIn.Engine.released.Contains(key);
     }
 

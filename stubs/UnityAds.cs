@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads service (UnityEngine.Advertisements): no ads are fetched. An ad is ready
-// once the service is initialised, and a shown one finishes at once. It keeps the placements shown.
+// once the service is initialised, and a shown one ends at once with `result` (Finished unless a test
+// sets it). It keeps the placements shown.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +17,7 @@ namespace UnityEngine.Advertisements
     {
         public static bool isInitialized;
         public static readonly List<string> shown = new List<string>();
+        public static ShowResult result = ShowResult.Finished;
 
         public static void Initialize(string gameId, bool testMode)
         {
@@ -29,9 +31,9 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions options)
         {
-            Console.WriteLine("[UnityAds] Show " + placementId);
+            Console.WriteLine("[UnityAds] Show " + placementId + ": " + result);
             shown.Add(placementId);
-            options?.resultCallback?.Invoke(ShowResult.Finished);
+            options?.resultCallback?.Invoke(result);
         }
     }
 }

@@ -81,7 +81,7 @@ public class MenuTests : World
         m.btnBuy();
         Engine.Frame();
         Assert.Equal((100, 1), (Pref("Coins"), Pref("Truck2Lock")));
-        Assert.True(m.BtnSelect.activeSelf && !m.BtnLock.activeSelf);
+        Assert.True(m.BtnSelect.activeSelf && !m.BtnLock.activeSelf && !m.BtnBuy.activeSelf);
         m.CarSelect();
         Assert.True(m.LevelDialog.activeSelf && !m.CarSelection.activeSelf);
         Assert.Equal(1, InterstitialAd.shown);

@@ -60,6 +60,8 @@ public class PlayTests : World
         Deliver();
         Assert.Equal(2, arrow.CheckPoint);
         Assert.Equal(RigidbodyConstraints.FreezePosition, Truck.GetComponent<Rigidbody>().constraints);
+        Truck.SendMessage("OnTriggerStay", lm.finishPoint[1].GetComponent<Collider>());
+        Assert.True(arrow.CheckPoint == 2 && image.fillAmount < 0.1f);
         Assert.True(lm.finishPoint[1].gameObject.activeSelf && !lm.finishPoint[2].gameObject.activeSelf);
         Assert.True(lm.bikePlatform.gameObject.activeSelf && lm.bikeParkPoint.gameObject.activeSelf);
         Assert.True(GameObject.FindWithTag("bikeCam").GetComponent<Camera>().enabled && l.bikeSound.isPlaying);
@@ -123,10 +125,16 @@ public class PlayTests : World
         Engine.Frame();
         Assert.True(l.GODialog.activeSelf);
         Advertisement.isInitialized = true;
+        Advertisement.result = ShowResult.Skipped;
+        l.BtnRevive();
+        Engine.Frame();
+        Assert.True(l.GODialog.activeSelf && l.LF);
+        Advertisement.result = ShowResult.Finished;
         l.BtnRevive();
         Engine.Frame();
         Assert.Equal(160f, l.Timer, 1);
         Assert.True(!l.GODialog.activeSelf && l.GamePlay.activeSelf && !l.LF);
+        Assert.Equal(RigidbodyConstraints.None, Truck.GetComponent<Rigidbody>().constraints);
     }
 
     [Fact]
