@@ -21,8 +21,7 @@ namespace StandIn
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(),
-            released = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), released = new HashSet<KeyCode>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         internal static Scene activeScene;
         static int pendingScene = -1;
@@ -43,16 +42,10 @@ namespace StandIn
         internal static void RequestLoad(int buildIndex) => pendingScene = buildIndex;
         internal static int SceneIndex(string name) => scenes.FindIndex(s => s.name == name);
 
-        public static void Hold(KeyCode key)
-        {
-            if (held.Add(key)) pressed.Add(key);
-        }
+        /// <summary>The key goes down; GetKeyDown sees it on the next frame.</summary>
+        public static void Hold(KeyCode key) => pressed.Add(key);
 
-        public static void Release(KeyCode key)
-        {
-            held.Remove(key);
-            released.Add(key);
-        }
+        public static void Release(KeyCode key) => released.Add(key);
 
         /// <summary>Runs one frame of the given length in seconds.</summary>
         public static void Frame(float seconds = 0.02f)
@@ -94,7 +87,6 @@ namespace StandIn
             foreach (var go in objects.ToList()) UnityEngine.Object.Remove(go);
             behaviours.Clear();
             coroutines.Clear();
-            held.Clear();
             pressed.Clear();
             released.Clear();
             scenes.Clear();
