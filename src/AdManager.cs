@@ -16,7 +16,7 @@ public class AdManager : MonoBehaviour {
 
     public static bool reviveVideoWatched=false;
 
-    InterstitialAd Init;
+    InterstitialAd interstitial;
     private void Awake()
     {
         // The first instance stays; later copies destroy their GameObject.
@@ -38,7 +38,7 @@ public class AdManager : MonoBehaviour {
 
         Advertisement.Initialize(UnityAdID, true);
 
-        RequestInitAd();
+        RequestInterstitial();
 
         Chartboost.cacheInterstitial(CBLocation.Default);
         Chartboost.cacheMoreApps(CBLocation.Default);
@@ -53,21 +53,21 @@ public class AdManager : MonoBehaviour {
         // Recaches so the next call has content.
         Chartboost.cacheMoreApps(CBLocation.Default);
     }
-    void RequestInitAd()
+    void RequestInterstitial()
     {
         AdRequest Request = new AdRequest.Builder().Build();
-        Init = new InterstitialAd(InterstialID);
-        Init.LoadAd(Request);
+        interstitial = new InterstitialAd(InterstialID);
+        interstitial.LoadAd(Request);
     }
 
     public void ShowInterstial()
     {
-        if (Init.IsLoaded())
+        if (interstitial.IsLoaded())
         {
-            Init.Show();
+            interstitial.Show();
             // A shown interstitial cannot be shown again, so a fresh one is loaded for the next
             // call. When nothing is loaded, this method shows nothing and requests nothing.
-            RequestInitAd();
+            RequestInterstitial();
         }
     }
 
