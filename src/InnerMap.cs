@@ -23,14 +23,14 @@ public class InnerMap : MonoBehaviour {
 	/// 200x150 rect centred on its pivot, the corner is (-100,-75) and the radius is 75.
 	/// </summary>
 	public float getMapRadius(){
-		Vector3[] p = new Vector3[4];
-		(InnerMapRect).GetLocalCorners(p);
+		Vector3[] corners = new Vector3[4];
+		InnerMapRect.GetLocalCorners(corners);
 		
 		float radius ;
-		if(Mathf.Abs(p[0].x) < Mathf.Abs(p[0].y)){
-			radius = Mathf.Abs(p[0].x);
+		if(Mathf.Abs(corners[0].x) < Mathf.Abs(corners[0].y)){
+			radius = Mathf.Abs(corners[0].x);
 		}else{
-			radius = Mathf.Abs(p[0].y);
+			radius = Mathf.Abs(corners[0].y);
 		}
 		return radius;
 	}
