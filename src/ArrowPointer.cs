@@ -70,7 +70,7 @@ public class ArrowPointer : MonoBehaviour {
 
 		}
 
-		GetComponent<NavMeshAgent> ().enabled = true;;
+		GetComponent<NavMeshAgent> ().enabled = true;
 
 	}
 
@@ -97,7 +97,7 @@ public class ArrowPointer : MonoBehaviour {
 			
 
 			// Filling continues unless the truck is parked and no stops remain.
-			if (((!truckParked) || (CheckPoint != 0))) {
+			if (!truckParked || CheckPoint != 0) {
 
 				loadingBar.gameObject.SetActive (true);
 

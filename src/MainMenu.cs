@@ -44,12 +44,12 @@ public class MainMenu : MonoBehaviour
 			playBtnPointer.SetActive(true);
 			LeanTween.scaleX(playBtnPointer, 1.2f, 0.5f).setLoopPingPong();
        		LeanTween.scaleY(playBtnPointer, 1.2f, 0.5f).setLoopPingPong();
-            Settings.GetComponent<Button>().enabled = false;
-            MoreGames.GetComponent<Button>().enabled = false;
+            Settings.enabled = false;
+            MoreGames.enabled = false;
         }else{
 			playBtnPointer.SetActive(false);
-            Settings.GetComponent<Button>().enabled = true;
-            MoreGames.GetComponent<Button>().enabled = true;
+            Settings.enabled = true;
+            MoreGames.enabled = true;
 			if(PlayerPrefs.GetInt("settingStatus") == 0)
 			{
 				settingPointer.SetActive(true);

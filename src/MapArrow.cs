@@ -25,6 +25,6 @@ public class MapArrow : MonoBehaviour {
 	/// Sets the world rotation, not the local rotation.
 	/// </summary>
 	public void rotate(Quaternion quat){
-		ArrowRect.transform.rotation = quat;
+		ArrowRect.rotation = quat;
 	} 
 }

@@ -41,9 +41,7 @@ public class RCC_AIBrakeZonesContainer : MonoBehaviour {
 
 			Gizmos.color = new Color(1, 0, 0, 0.25f);
 
-			Vector3 c = brakeZones [i].GetComponent<BoxCollider> ().size;
-
-			Gizmos.DrawCube(Vector3.zero, c);
+			Gizmos.DrawCube(Vector3.zero, brakeZones [i].GetComponent<BoxCollider> ().size);
 
 		}
 
